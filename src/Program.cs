@@ -1,0 +1,12 @@
+using System;
+using Avalonia;
+
+namespace Harmony.Launcher;
+
+internal static class Program
+{
+    [STAThread]
+    public static void Main(string[] args) => AppBuilder.Configure<App>()
+        .UsePlatformDetect()
+        .StartWithClassicDesktopLifetime(args);
+}
