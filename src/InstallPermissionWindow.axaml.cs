@@ -29,7 +29,7 @@ public partial class InstallPermissionWindow : Window
     private async void OnBrowseClicked(object sender, RoutedEventArgs e)
     {
         // Without a view model, as after the parameterless constructor, browsing does nothing.
-        if (!(DataContext is InstallPermissionViewModel vm))
+        if (DataContext is not InstallPermissionViewModel vm)
         {
             return;
         }
