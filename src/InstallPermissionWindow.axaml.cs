@@ -34,8 +34,7 @@ public partial class InstallPermissionWindow : Window
             return;
         }
 
-        var dlg = new OpenFolderDialog {
-        };
+        var dlg = new OpenFolderDialog();
         var result = await dlg.ShowAsync(this);
         // A cancelled picker yields null or blank, which leaves the typed or default path
         // untouched.
